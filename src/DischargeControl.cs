@@ -100,9 +100,7 @@ namespace LANNOLOR.Discharge.GUI
                 if (IsShapeFilePolyline(bldPfs.FileName, out tmpFeatures))
                 {
                     list.Add(bldPfs);
-                    // Entries are keyed by DisplayName, so two shapefiles with the same display
-                    // name make Dictionary.Add throw.
-                    m_shapeFeatures.Add(bldPfs.DisplayName, tmpFeatures);
+                    m_shapeFeatures[bldPfs.FileName] = tmpFeatures;
                 }
             }
 
@@ -499,7 +497,7 @@ namespace LANNOLOR.Discharge.GUI
 
             // This lookup relies on the key written in UpdateShapeFileOptions. Every item in
             // cbShapeFile came from that same pass, so the key is present.
-            var features = m_shapeFeatures[selectedItem.DisplayName];
+            var features = m_shapeFeatures[selectedItem.FileName];
             var selectedFeature = Pfs.AttributeName;
 
             this.cbNameField.DataSource = null;
@@ -556,7 +554,7 @@ namespace LANNOLOR.Discharge.GUI
         #region Component Designer generated code 
 
         /// <summary>
-        /// This maps a shapefile display name to its column names. It is refilled on every
+        /// This maps a shapefile's file name to its column names. It is refilled on every
         /// shapefile options refresh.
         /// </summary>
         private Dictionary<string, List<string>> m_shapeFeatures = new Dictionary<string, List<string>>();
