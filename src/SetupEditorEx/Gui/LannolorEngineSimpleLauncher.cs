@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 
 namespace LANNOLOR.SetupEditorEx.Gui
 {
@@ -18,7 +19,7 @@ namespace LANNOLOR.SetupEditorEx.Gui
         }
 
         /// <summary>
-        /// Receives the engine's status. Running and Stopped come off the UI thread.
+        /// Receives the engine's status. Running and Stopped come off the calling thread.
         /// </summary>
         public delegate void EngineStatusCBDelegate(EngineStatusType type);
 
@@ -34,34 +35,33 @@ namespace LANNOLOR.SetupEditorEx.Gui
         }
 
         /// <summary>
-        /// Starts the engine with the setup file as its argument. Stopped follows when the engine
-        /// exits or can't be started.
+        /// Starts the engine with the setup file as its argument, off the calling thread. Running
+        /// follows once it runs, and Stopped when it exits or can't be started.
         /// </summary>
         public void Start()
         {
             this.Report(EngineStatusType.Starting);
-            Process process = new Process();
-            process.StartInfo.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, this.engineName);
-            process.StartInfo.Arguments = "\"" + this.setupFile + "\"";
-            process.StartInfo.UseShellExecute = false;
-            process.EnableRaisingEvents = true;
-            process.Exited += (sender, e) =>
-            {
-                process.Dispose();
-                this.Report(EngineStatusType.Stopped);
-            };
+            ThreadPool.QueueUserWorkItem(state => this.Run());
+        }
 
+        private void Run()
+        {
+            ProcessStartInfo startInfo = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, this.engineName), "\"" + this.setupFile + "\"");
+            startInfo.UseShellExecute = false;
             try
             {
-                process.Start();
+                using (Process process = Process.Start(startInfo))
+                {
+                    this.Report(EngineStatusType.Running);
+                    process.WaitForExit();
+                }
             }
             catch (Win32Exception)
             {
-                this.Report(EngineStatusType.Stopped);
-                return;
+                // The engine could not be started; it is reported stopped all the same.
             }
 
-            this.Report(EngineStatusType.Running);
+            this.Report(EngineStatusType.Stopped);
         }
 
         private void Report(EngineStatusType type)
