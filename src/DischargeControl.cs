@@ -160,6 +160,7 @@ namespace LANNOLOR.Discharge.GUI
         private bool IsShapeFilePolyline(string fileName, out List<string> features)
         {
             features = new List<string>();
+            ShapeFileFeatureLayer cshapeFileLayer = null;
 
             try
             {
@@ -167,7 +168,7 @@ namespace LANNOLOR.Discharge.GUI
                 if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
                     return false;
                 
-                ShapeFileFeatureLayer cshapeFileLayer = new ShapeFileFeatureLayer(fileName);
+                cshapeFileLayer = new ShapeFileFeatureLayer(fileName);
                 // No spatial index is required, so shapefiles without an index file can still be
                 // opened just to read columns and type.
                 cshapeFileLayer.RequireIndex = false;
@@ -189,8 +190,11 @@ namespace LANNOLOR.Discharge.GUI
             }
             catch (Exception)
             {
-                // Any error while opening or reading counts as not usable. The features list may
-                // be partly filled, but callers ignore it when false is returned.
+                // Any error while opening or reading counts as not usable. A layer that opened is
+                // closed, so its files are not left open. The features list may be partly filled,
+                // but callers ignore it when false is returned.
+                if (cshapeFileLayer != null && cshapeFileLayer.IsOpen)
+                    cshapeFileLayer.Close();
                 return false;
             }
         }

@@ -92,6 +92,14 @@ namespace ThinkGeo.MapSuite.Core
 
         public ShapeFileFeatureSource FeatureSource { get; private set; }
 
+        /// <summary>
+        /// Whether the layer is open: from a successful Open until Close.
+        /// </summary>
+        public bool IsOpen
+        {
+            get { return this.reader != null; }
+        }
+
         public void Open()
         {
             if (this.RequireIndex && !File.Exists(Path.ChangeExtension(this.shapePathFileName, ".idx")))
