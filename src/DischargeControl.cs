@@ -359,7 +359,7 @@ namespace LANNOLOR.Discharge.GUI
         private void btnGenerate_Click(object sender, EventArgs e)
         {
             // check pfs first
-            bool result = this.Pfs.Validate(false, 2, 2);
+            bool result = this.Pfs.Validate(false, DischargePfs.ErrorLevel, DischargePfs.ErrorLevel);
             if (result)
             {
                 // save
