@@ -160,7 +160,7 @@ namespace LANNOLOR.Discharge.GUI
         private bool IsShapeFilePolyline(string fileName, out List<string> features)
         {
             features = new List<string>();
-            ShapeFileFeatureLayer cshapeFileLayer = null;
+            ShapeFileFeatureLayer shapeFileLayer = null;
 
             try
             {
@@ -168,21 +168,21 @@ namespace LANNOLOR.Discharge.GUI
                 if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
                     return false;
                 
-                cshapeFileLayer = new ShapeFileFeatureLayer(fileName);
+                shapeFileLayer = new ShapeFileFeatureLayer(fileName);
                 // No spatial index is required, so shapefiles without an index file can still be
                 // opened just to read columns and type.
-                cshapeFileLayer.RequireIndex = false;
-                cshapeFileLayer.Open();
+                shapeFileLayer.RequireIndex = false;
+                shapeFileLayer.Open();
 
-                var columns = cshapeFileLayer.FeatureSource.GetColumns();
-                var shapefileType = cshapeFileLayer.GetShapeFileType();
+                var columns = shapeFileLayer.FeatureSource.GetColumns();
+                var shapefileType = shapeFileLayer.GetShapeFileType();
 
                 foreach (var column in columns)
                 {
                     features.Add(column.ColumnName);
                 }
 
-                cshapeFileLayer.Close();
+                shapeFileLayer.Close();
 
                 // Only polyline shapefiles (plain, M or Z) qualify as cross-sections. Column names
                 // are collected before this check regardless of the type.
@@ -193,8 +193,8 @@ namespace LANNOLOR.Discharge.GUI
                 // Any error while opening or reading counts as not usable. A layer that opened is
                 // closed, so its files are not left open. The features list may be partly filled,
                 // but callers ignore it when false is returned.
-                if (cshapeFileLayer != null && cshapeFileLayer.IsOpen)
-                    cshapeFileLayer.Close();
+                if (shapeFileLayer != null && shapeFileLayer.IsOpen)
+                    shapeFileLayer.Close();
                 return false;
             }
         }
@@ -489,13 +489,11 @@ namespace LANNOLOR.Discharge.GUI
 
         private void cbShapeFile_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var list = this.cbShapeFile.SelectedItem;
+            BuildingsPfs selectedItem = this.cbShapeFile.SelectedItem as BuildingsPfs;
             // SelectedItem is null while the data source is being reset, so the handler stops
             // here.
-            if (!(list is BuildingsPfs))
+            if (selectedItem == null)
                 return;
-
-            BuildingsPfs selectedItem = list as BuildingsPfs;
 
             Pfs.CRSFileName = selectedItem.FileName;
 
@@ -527,11 +525,11 @@ namespace LANNOLOR.Discharge.GUI
 
         private void cbNameField_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var list = this.cbNameField.SelectedItem;
-            if (list == null)
+            var selectedItem = this.cbNameField.SelectedItem;
+            if (selectedItem == null)
                 return;
 
-            string selectedName = list.ToString();
+            string selectedName = selectedItem.ToString();
             // Sync only when the name really changes. The shapefile handler has already set the
             // name when it rebinds this list.
             if (Pfs != null && Pfs.AttributeName != selectedName)
