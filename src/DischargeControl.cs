@@ -283,21 +283,21 @@ namespace LANNOLOR.Discharge.GUI
 
         private void btnApply_Click(object sender, EventArgs e)
         {
-            DateTime? startTime = null;
-            DateTime? endTime = null;
+            DateTime? riverStartTime = null;
+            DateTime? riverEndTime = null;
             if (Pfs.OneDInclude)
             {
                 // get onedfile start time and end time
                 RiverResultsPfs selectedResultsPfs = (RiverResultsPfs)this.cbRiverResults.SelectedItem;
                 if (selectedResultsPfs != null)
                 {
-                    startTime = selectedResultsPfs.StartTime;
-                    endTime = selectedResultsPfs.EndTime;
+                    riverStartTime = selectedResultsPfs.StartTime;
+                    riverEndTime = selectedResultsPfs.EndTime;
                 }
             }
 
-            DateTime? startTime2 = null;
-            DateTime? endTime2 = null;
+            DateTime? floodPlainStartTime = null;
+            DateTime? floodPlainEndTime = null;
             if (Pfs.TwoDInclude)
             {
                 if (this.rbGrid.Checked)
@@ -305,8 +305,8 @@ namespace LANNOLOR.Discharge.GUI
                     CartesianFloodPlainResultsPfs selectedPfs = (CartesianFloodPlainResultsPfs)this.cbFloodPlain.SelectedItem;
                     if (selectedPfs != null)
                     {
-                        startTime2 = selectedPfs.StartTime;
-                        endTime2 = selectedPfs.EndTime;
+                        floodPlainStartTime = selectedPfs.StartTime;
+                        floodPlainEndTime = selectedPfs.EndTime;
                     }
                 }
                 else
@@ -314,36 +314,36 @@ namespace LANNOLOR.Discharge.GUI
                     FlexibleMeshResultsPfs selectedPfs = (FlexibleMeshResultsPfs)this.cbFloodPlain.SelectedItem;
                     if (selectedPfs != null)
                     {
-                        startTime2 = selectedPfs.StartTime;
-                        endTime2 = selectedPfs.EndTime;
+                        floodPlainStartTime = selectedPfs.StartTime;
+                        floodPlainEndTime = selectedPfs.EndTime;
                     }
                 }
             }
 
             // When only one source has a selected result, its own period is used. The end time
             // always has a value when the start does, because both are assigned together.
-            if (startTime == null  && startTime2 != null)
+            if (riverStartTime == null  && floodPlainStartTime != null)
             {
                 // Each picker assignment fires its ValueChanged handler, which already writes to
                 // Pfs and syncs. The explicit sync afterwards covers the case where a value did
                 // not change.
-                dtpStart.Value = startTime2.Value;
-                dtpEnd.Value = endTime2.Value;
+                dtpStart.Value = floodPlainStartTime.Value;
+                dtpEnd.Value = floodPlainEndTime.Value;
                 SyncDataChanges();
             }
-            else if (startTime != null && startTime2 == null)
+            else if (riverStartTime != null && floodPlainStartTime == null)
             {
-                dtpStart.Value = startTime.Value;
-                dtpEnd.Value = endTime.Value;
+                dtpStart.Value = riverStartTime.Value;
+                dtpEnd.Value = riverEndTime.Value;
                 SyncDataChanges();
             }
-            else if (startTime != null && startTime2 != null)
+            else if (riverStartTime != null && floodPlainStartTime != null)
             {
                 // The window is the overlap of the river and floodplain result periods: the later
                 // start and the earlier end. For example, river 01:00–10:00 and floodplain
                 // 03:00–12:00 give 03:00–10:00.
-                var start = startTime.Value > startTime2.Value ? startTime.Value : startTime2.Value;
-                var end = endTime.Value < endTime2.Value ? endTime.Value : endTime2.Value;
+                var start = riverStartTime.Value > floodPlainStartTime.Value ? riverStartTime.Value : floodPlainStartTime.Value;
+                var end = riverEndTime.Value < floodPlainEndTime.Value ? riverEndTime.Value : floodPlainEndTime.Value;
 
                 // Disjoint or touching periods leave the pickers unchanged, so the window never
                 // becomes empty or inverted.
