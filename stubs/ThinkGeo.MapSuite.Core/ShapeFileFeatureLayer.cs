@@ -111,7 +111,7 @@ namespace ThinkGeo.MapSuite.Core
 
         public ShapeFileType GetShapeFileType()
         {
-            return (ShapeFileType)(int)this.reader.ShapeType;
+            return (ShapeFileType)this.reader.ShapeType;
         }
 
         public void Close()
